@@ -25,14 +25,18 @@ public class MiniTankAI : MonoBehaviour
 
 	public new virtual void Update()
 	{
-		Vector3 position = GameObject.Find("Fighter").transform.position;
-		// The look direction is this tank's position minus the fighter's, so the target rotation
-		// faces away from the fighter. Each frame turns 2 * deltaTime of the remaining way.
-		Vector3 eulerAngles = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(base.transform.position - position), 2f * Time.deltaTime).eulerAngles;
-		// Only yaw is kept, so the tank stays level while turning.
-		eulerAngles.x = 0f;
-		eulerAngles.z = 0f;
-		base.transform.rotation = Quaternion.Euler(eulerAngles);
+		GameObject fighter = GameObject.Find("Fighter");
+		if (fighter != null)
+		{
+			Vector3 position = fighter.transform.position;
+			// The look direction is this tank's position minus the fighter's, so the target rotation
+			// faces away from the fighter. Each frame turns 2 * deltaTime of the remaining way.
+			Vector3 eulerAngles = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(base.transform.position - position), 2f * Time.deltaTime).eulerAngles;
+			// Only yaw is kept, so the tank stays level while turning.
+			eulerAngles.x = 0f;
+			eulerAngles.z = 0f;
+			base.transform.rotation = Quaternion.Euler(eulerAngles);
+		}
 		// Firing resumes only once Time.time passes the whole second stored in
 		// stopMiniTankFireing.
 		if (!(Time.time <= (float)stopMiniTankFireing))

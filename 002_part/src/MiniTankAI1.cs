@@ -25,15 +25,19 @@ public class MiniTankAI1 : MonoBehaviour
 
 	public new virtual void Update()
 	{
-		Vector3 position = GameObject.Find("Fighter").transform.position;
-		// Each frame turns 2 * deltaTime of the way toward the rotation whose forward is this
-		// tank's position minus the fighter's.
-		Vector3 eulerAngles = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(base.transform.position - position), 2f * Time.deltaTime).eulerAngles;
-		// Pitch is fixed at 180 degrees, unlike the 0 used by MiniTankAI; yaw still follows the
-		// slerp.
-		eulerAngles.x = 180f;
-		eulerAngles.z = 0f;
-		base.transform.rotation = Quaternion.Euler(eulerAngles);
+		GameObject fighter = GameObject.Find("Fighter");
+		if (fighter != null)
+		{
+			Vector3 position = fighter.transform.position;
+			// Each frame turns 2 * deltaTime of the way toward the rotation whose forward is this
+			// tank's position minus the fighter's.
+			Vector3 eulerAngles = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(base.transform.position - position), 2f * Time.deltaTime).eulerAngles;
+			// Pitch is fixed at 180 degrees, unlike the 0 used by MiniTankAI; yaw still follows the
+			// slerp.
+			eulerAngles.x = 180f;
+			eulerAngles.z = 0f;
+			base.transform.rotation = Quaternion.Euler(eulerAngles);
+		}
 		// Firing resumes only once Time.time passes the whole second stored in
 		// stopMiniTankFireing.
 		if (!(Time.time <= (float)stopMiniTankFireing))
