@@ -39,7 +39,7 @@ public class MiniTankAI : MonoBehaviour
 		}
 		// Firing resumes only once Time.time passes the whole second stored in
 		// stopMiniTankFireing.
-		if (!(Time.time <= (float)stopMiniTankFireing))
+		if (!(Time.time <= stopMiniTankFireing))
 		{
 			Invoke("BulletFire", 0f);
 		}

@@ -62,11 +62,10 @@ public class Radar : MonoBehaviour
 		float distance = Vector3.Distance(centerPosition, objectPosition);
 		float deltaX = centerPosition.x - objectPosition.x;
 		float deltaZ = centerPosition.z - objectPosition.z;
-		// 57.29578 converts radians to degrees. Subtracting 270 and the centre's yaw makes the
-		// radar turn with the centre object.
-		float angle = Mathf.Atan2(deltaX, deltaZ) * 57.29578f - 270f - centerObject.eulerAngles.y;
-		float blipX = distance * Mathf.Cos(angle * ((float)Math.PI / 180f));
-		float blipY = distance * Mathf.Sin(angle * ((float)Math.PI / 180f));
+		// Subtracting 270 and the centre's yaw makes the radar turn with the centre object.
+		float angle = Mathf.Atan2(deltaX, deltaZ) * Mathf.Rad2Deg - 270f - centerObject.eulerAngles.y;
+		float blipX = distance * Mathf.Cos(angle * Mathf.Deg2Rad);
+		float blipY = distance * Mathf.Sin(angle * Mathf.Deg2Rad);
 		blipX *= mapScale;
 		blipY *= mapScale;
 		// Blips beyond half the map width in world units are skipped. For example, 150 px at scale
@@ -106,7 +105,7 @@ public class Radar : MonoBehaviour
 	public new virtual void setMapLocation()
 	{
 		// The map is square. For example, a 1000 px wide screen at 15% gives a 150 px map.
-		mapWidth = (float)Screen.width * (float)mapSizePercent / 100f;
+		mapWidth = Screen.width * mapSizePercent / 100f;
 		mapHeight = mapWidth;
 		if (radarLocation == radarLocationValues.topLeft)
 		{
@@ -115,35 +114,35 @@ public class Radar : MonoBehaviour
 		}
 		else if (radarLocation == radarLocationValues.topCenter)
 		{
-			mapCenter = new Vector2((float)Screen.width / mapDrawPositionX, mapHeight / mapDrawPositionX);
+			mapCenter = new Vector2(Screen.width / mapDrawPositionX, mapHeight / mapDrawPositionX);
 		}
 		else if (radarLocation == radarLocationValues.topRight)
 		{
-			mapCenter = new Vector2((float)Screen.width - mapWidth / mapDrawPositionX, mapHeight / mapDrawPositionY);
+			mapCenter = new Vector2(Screen.width - mapWidth / mapDrawPositionX, mapHeight / mapDrawPositionY);
 		}
 		else if (radarLocation == radarLocationValues.middleLeft)
 		{
-			mapCenter = new Vector2(mapWidth / mapDrawPositionX, (float)Screen.height / mapDrawPositionX);
+			mapCenter = new Vector2(mapWidth / mapDrawPositionX, Screen.height / mapDrawPositionX);
 		}
 		else if (radarLocation == radarLocationValues.middleCenter)
 		{
-			mapCenter = new Vector2((float)Screen.width / mapDrawPositionX, (float)Screen.height / mapDrawPositionX);
+			mapCenter = new Vector2(Screen.width / mapDrawPositionX, Screen.height / mapDrawPositionX);
 		}
 		else if (radarLocation == radarLocationValues.middleRight)
 		{
-			mapCenter = new Vector2((float)Screen.width - mapWidth / mapDrawPositionX, (float)Screen.height / mapDrawPositionX);
+			mapCenter = new Vector2(Screen.width - mapWidth / mapDrawPositionX, Screen.height / mapDrawPositionX);
 		}
 		else if (radarLocation == radarLocationValues.bottomLeft)
 		{
-			mapCenter = new Vector2(mapWidth / mapDrawPositionX, (float)Screen.height - mapHeight / mapDrawPositionX);
+			mapCenter = new Vector2(mapWidth / mapDrawPositionX, Screen.height - mapHeight / mapDrawPositionX);
 		}
 		else if (radarLocation == radarLocationValues.bottomCenter)
 		{
-			mapCenter = new Vector2((float)Screen.width / mapDrawPositionX, (float)Screen.height - mapHeight / mapDrawPositionX);
+			mapCenter = new Vector2(Screen.width / mapDrawPositionX, Screen.height - mapHeight / mapDrawPositionX);
 		}
 		else if (radarLocation == radarLocationValues.bottomRight)
 		{
-			mapCenter = new Vector2((float)Screen.width - mapWidth / mapDrawPositionX, (float)Screen.height - mapHeight / mapDrawPositionX);
+			mapCenter = new Vector2(Screen.width - mapWidth / mapDrawPositionX, Screen.height - mapHeight / mapDrawPositionX);
 		}
 		else if (radarLocation == radarLocationValues.custom)
 		{

@@ -258,6 +258,10 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Deg2Rad = (float)Math.PI / 180f;
+
+		public const float Rad2Deg = 1f / Deg2Rad;
+
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 
 		public static float Cos(float f) => (float)Math.Cos(f);
