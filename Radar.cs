@@ -80,25 +80,21 @@ public class Radar : MonoBehaviour
 
 	public new virtual void DrawBlipsForEnemies()
 	{
-		GameObject[] array = null;
 		// Enemies are looked up by tag every GUI pass; an empty result draws nothing.
-		array = GameObject.FindGameObjectsWithTag(enemyTag);
-		foreach (GameObject aGO in array)
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag(enemyTag);
+		foreach (GameObject aGO in enemies)
 		{
-			Texture aTexture = blip;
-			drawBlip(aGO, aTexture);
+			drawBlip(aGO, blip);
 		}
 	}
 
 	public new virtual void DrawBlipsForPlayer()
 	{
-		GameObject[] array = null;
 		// Player blips come from objects tagged MainCamera and are drawn with blipChasing.
-		array = GameObject.FindGameObjectsWithTag("MainCamera");
-		foreach (GameObject aGO in array)
+		GameObject[] players = GameObject.FindGameObjectsWithTag("MainCamera");
+		foreach (GameObject aGO in players)
 		{
-			Texture aTexture = blipChasing;
-			drawBlip(aGO, aTexture);
+			drawBlip(aGO, blipChasing);
 		}
 	}
 
