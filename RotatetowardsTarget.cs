@@ -21,10 +21,10 @@ public class RotatetowardsTarget : MonoBehaviour
 	/// </summary>
 	public static void rotateTowardPoint(GameObject target, GameObject objectPos)
 	{
-		Vector3 position = target.transform.position - objectPos.transform.position;
+		Vector3 targetDirection = target.transform.position - objectPos.transform.position;
 		float step = 2f * Time.deltaTime;
-		Vector3 vector = Vector3.RotateTowards(objectPos.transform.forward, position, step, 0f);
-		objectPos.transform.rotation = Quaternion.LookRotation(vector);
+		Vector3 newForward = Vector3.RotateTowards(objectPos.transform.forward, targetDirection, step, 0f);
+		objectPos.transform.rotation = Quaternion.LookRotation(newForward);
 	}
 
 	public new virtual void Main()
